@@ -1,0 +1,78 @@
+using System;
+using System.ComponentModel;
+using System.ComponentModel.DataAnnotations;
+using Volo.Abp.Application.Dtos;
+using QuaviNia.XTime;
+using QuaviNia.XTime.Enum;
+
+namespace QuaviNia.XTime.ScheduledTask.BackGroundTask.Host.Dtos;
+/// <summary>
+/// JobsCreate请求参数
+/// </summary>
+[Serializable]
+public class JobsCreateRequestDto
+{
+    /// <summary>
+    /// 任务名称
+    /// </summary>
+    [Required]
+    [MaxLength(200)]
+    public string Title { get; set; }
+
+    /// <summary>
+    /// 模块Code
+    /// </summary>
+    [Required]
+    [MaxLength(50)]
+    [MinLength(3)]
+    public string ModuleCode { get; set; }
+
+    /// <summary>
+    /// 简介
+    /// </summary>
+    [MaxLength(500)]
+    public string Synopsis { get; set; }
+
+    /// <summary>
+    /// The DisplayName attributes here sit above the XML comments, which does not change them; they
+    /// still apply to the property below.
+    /// </summary>
+    [DisplayName("JobsDescription")]
+    /// <summary>
+    /// 描述
+    /// </summary>
+    public string Description { get; set; }
+
+    /// <summary>
+    /// Status is an enum and is not marked Required, so a request that leaves it out gets the
+    /// enum's default value.
+    /// </summary>
+    [DisplayName("JobsStatus")]
+    /// <summary>
+    /// 状态
+    /// </summary>
+    public Status Status { get; set; }
+
+    /// <summary>
+    /// 程序集名称
+    /// </summary>
+    [Required]
+    [MaxLength(500)]
+    public string AssemblyName { get; set; }
+
+    /// <summary>
+    /// 类名称
+    /// </summary>
+    [Required]
+    [MaxLength(500)]
+    public string ClassName { get; set; }
+
+    /// <summary>
+    /// Sort has no range check; zero and negative values pass through.
+    /// </summary>
+    [DisplayName("JobsSort")]
+    /// <summary>
+    /// 排序
+    /// </summary>
+    public int Sort { get; set; }
+}

@@ -1,0 +1,41 @@
+using System;
+using Volo.Abp.Application.Dtos;
+
+namespace QuaviNia.XTime.ScheduledTask.BackGroundTask.Host.Dtos;
+/// <summary>
+/// JobsPage返回结果
+/// </summary>
+[Serializable]
+public class JobsPageResponseDto : EntityDto<Guid>
+{
+    /// <summary>
+    /// 任务名称
+    /// </summary>
+    public string Title { get; set; }
+    /// <summary>
+    /// 模块标题
+    /// </summary>
+    public string ModuleTitle { get; set; }
+
+    /// <summary>
+    /// 模块Code
+    /// </summary>
+    public string ModuleCode { get; set; }
+
+    /// <summary>
+    /// 简介
+    /// </summary>
+    public string Synopsis { get; set; }
+
+    /// <summary>
+    /// Written fully qualified, with no using for the enum's namespace.
+    /// </summary>
+    public QuaviNia.XTime.Enum.Status Status { get; set; }
+
+    /// <summary>
+    /// Creation time of the job record, filled by the server.
+    /// </summary>
+    public DateTime CreateDate { get; set; }
+
+    public int Sort { get; set; }
+}
