@@ -2,7 +2,6 @@ using System;
 using System.Threading.Tasks;
 using Volo.Abp.Application.Dtos;
 using Volo.Abp.Application.Services;
-using QuaviNia.XTime.Module.Application.Contracts;
 using QuaviNia.XTime.ScheduledTask.BackGroundTask.Admin.Dtos;
 
 namespace QuaviNia.XTime.ScheduledTask.BackGroundTask

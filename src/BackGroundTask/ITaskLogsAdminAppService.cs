@@ -1,7 +1,6 @@
 using System.Threading.Tasks;
 using Volo.Abp.Application.Dtos;
 using Volo.Abp.Application.Services;
-using QuaviNia.XTime.Module.Application.Contracts;
 using QuaviNia.XTime.ScheduledTask.BackGroundTask.Admin.Dtos;
 
 namespace QuaviNia.XTime.ScheduledTask.BackGroundTask

@@ -53,7 +53,7 @@ namespace QuaviNia.XTime.ScheduledTask.Quartz
         /// <summary>
         /// 获取任务当前状态
         /// </summary>
-        public Task GetTaskStatus(Guid taskId, Guid GroupId);
+        public Task<TriggerState> GetTaskStatus(Guid taskId, Guid GroupId);
 
         /// <summary>
         /// 创建简单执行频率

@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using Quartz;
+using QuaviNia.XTime.ScheduledTask.BackGroundTask.Admin.Dtos;
 
 namespace QuaviNia.XTime.ScheduledTask.BackGroundTask.Dtos;
 

@@ -37,7 +37,7 @@ public class TasksPageResponseDto : EntityDto<Guid>
     /// <summary>
     /// 任务当前状态
     /// </summary>
-    public Quartz.TriggerState Status { get; set; }
+    public global::Quartz.TriggerState Status { get; set; }
 
     /// <summary>
     /// Nested group summary, so the list can show the group's title without a second lookup.
