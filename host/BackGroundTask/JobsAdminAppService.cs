@@ -1,0 +1,56 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Mapster;
+using Microsoft.AspNetCore.Authorization;
+using Microsoft.AspNetCore.Mvc;
+using Microsoft.EntityFrameworkCore;
+using QuaviNia.XTime.ScheduledTask.BackGroundTask.Admin.Dtos;
+using QuaviNia.XTime.ScheduledTask.EntityFrameworkCore;
+using QuaviNia.XTime.ScheduledTask.Permissions;
+using Volo.Abp.Application.Dtos;
+
+namespace QuaviNia.XTime.ScheduledTask.BackGroundTask;
+
+/// <summary>
+/// The jobs that a tenant may schedule, as the host registered them.
+/// </summary>
+[Route("api/scheduled-task/jobs")]
+[Authorize(ScheduledTaskAdminPermissions.Jobs.Default)]
+public class JobsAdminAppService : ScheduledTaskAppService, IJobsAdminAppService
+{
+    private readonly ScheduledTaskDbContext _dbContext;
+
+    public JobsAdminAppService(ScheduledTaskDbContext dbContext)
+    {
+        _dbContext = dbContext;
+    }
+
+    /// <summary>
+    /// Jobs filtered by keyword on Title and by module code, each when given; ordered by Sort.
+    /// </summary>
+    [HttpGet]
+    public Task<PagedResultDto<JobsPageResponseDto>> GetPageAsync([FromQuery] JobsPageRequestDto input)
+    {
+        var query = _dbContext.Jobs.AsQueryable();
+        if (!string.IsNullOrEmpty(input.Keyword))
+        {
+            query = query.Where(j => j.Title.Contains(input.Keyword));
+        }
+
+        if (!string.IsNullOrEmpty(input.ModuleCode))
+        {
+            query = query.Where(j => j.ModuleCode == input.ModuleCode);
+        }
+
+        return ToPageAsync<Jobs, JobsPageResponseDto>(query.OrderBy(j => j.Sort), input);
+    }
+
+    [HttpGet("{id}")]
+    public async Task<JobsDto> SelectAsync(Guid id)
+    {
+        var job = await _dbContext.Jobs.FirstOrDefaultAsync(j => j.Id == id);
+        return job?.Adapt<JobsDto>() ?? throw new KeyNotFoundException();
+    }
+}
