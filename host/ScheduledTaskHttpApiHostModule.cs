@@ -1,8 +1,13 @@
+using System;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Authentication;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Logging;
+using Quartz;
+using Quartz.Logging;
+using QuaviNia.XTime.ScheduledTask.Quartz;
 using QuaviNia.XTime.ScheduledTask.EntityFrameworkCore;
 using SignIn;
 using Volo.Abp;
@@ -11,7 +16,7 @@ using Volo.Abp.Modularity;
 namespace QuaviNia.XTime.ScheduledTask;
 
 /// <summary>
-/// The web host: the module's services as API controllers, its SQLite database and sign-in.
+/// The web host: the module's services as API controllers, its SQLite database, sign-in and Quartz.
 /// </summary>
 [DependsOn(typeof(ScheduledTaskApplicationContractsModule))]
 public class ScheduledTaskHttpApiHostModule : AbpModule
@@ -23,11 +28,26 @@ public class ScheduledTaskHttpApiHostModule : AbpModule
             .AddScheme<AuthenticationSchemeOptions, StandInSignInHandler>(StandInSignInHandler.SchemeName, null);
         context.Services.AddDbContext<ScheduledTaskDbContext>((serviceProvider, options) =>
             options.UseSqlite(serviceProvider.GetRequiredService<IConfiguration>().GetConnectionString("Default")));
+        context.Services.AddQuartz(quartz =>
+        {
+            // A name of its own, so that hosts in one process keep apart.
+            quartz.SchedulerName = $"ScheduledTask-{Guid.NewGuid()}";
+            quartz.AddJobListener<TaskLogsJobListener>();
+        });
     }
 
     public override async Task OnApplicationInitializationAsync(ApplicationInitializationContext context)
     {
+        // Quartz logs through one static provider: point it at this host's logging.
+        LogContext.SetCurrentLogProvider(context.ServiceProvider.GetRequiredService<ILoggerFactory>());
         using var scope = context.ServiceProvider.CreateScope();
         await scope.ServiceProvider.GetRequiredService<ScheduledTaskDbContext>().Database.EnsureCreatedAsync();
+        await scope.ServiceProvider.GetRequiredService<ISchedulersAdminAppService>().StartTaskScheduleAsync();
+    }
+
+    public override void OnApplicationShutdown(ApplicationShutdownContext context)
+    {
+        var scheduler = context.ServiceProvider.GetRequiredService<ISchedulerFactory>().GetScheduler().GetAwaiter().GetResult();
+        scheduler.Shutdown().GetAwaiter().GetResult();
     }
 }

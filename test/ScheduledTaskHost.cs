@@ -4,6 +4,10 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Mvc.Testing;
+using Xunit;
+
+// Quartz logs through one static provider, which each host points at its own logging: one host at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace QuaviNia.XTime.ScheduledTask;
 

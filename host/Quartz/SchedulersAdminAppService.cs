@@ -1,0 +1,142 @@
+using System;
+using System.Threading.Tasks;
+using Mapster;
+using Microsoft.AspNetCore.Authorization;
+using Microsoft.AspNetCore.Mvc;
+using Quartz;
+using QuaviNia.XTime.ScheduledTask.BackGroundTask.Admin.Dtos;
+using QuaviNia.XTime.ScheduledTask.Permissions;
+using Volo.Abp;
+
+namespace QuaviNia.XTime.ScheduledTask.Quartz;
+
+/// <summary>
+/// Runs tasks on Quartz: each task is one job and one trigger, both keyed (task id, group id).
+/// </summary>
+[Route("api/scheduled-task/schedulers")]
+[Authorize(ScheduledTaskAdminPermissions.Tasks.Default)]
+public class SchedulersAdminAppService : ScheduledTaskAppService, ISchedulersAdminAppService
+{
+    private readonly ISchedulerFactory _schedulerFactory;
+
+    public SchedulersAdminAppService(ISchedulerFactory schedulerFactory)
+    {
+        _schedulerFactory = schedulerFactory;
+    }
+
+    [HttpPost("start")]
+    [Authorize(ScheduledTaskAdminPermissions.Tasks.Update)]
+    public async Task<bool> StartTaskScheduleAsync()
+    {
+        var scheduler = await _schedulerFactory.GetScheduler();
+        await scheduler.Start();
+        return scheduler.IsStarted && !scheduler.InStandbyMode;
+    }
+
+    /// <summary>
+    /// Puts the scheduler on standby: no task runs until it is started again.
+    /// </summary>
+    [HttpPost("stop")]
+    [Authorize(ScheduledTaskAdminPermissions.Tasks.Update)]
+    public async Task StopTaskScheduleAsync()
+    {
+        await (await _schedulerFactory.GetScheduler()).Standby();
+    }
+
+    /// <summary>
+    /// Schedules the class ClassName of the assembly AssemblyName, with JobParams in its data.
+    /// </summary>
+    [HttpPost]
+    [Authorize(ScheduledTaskAdminPermissions.Tasks.Create)]
+    public async Task CreateTaskScheduleAsync(CreateTaskScheduleRequestDto input)
+    {
+        var jobType = Type.GetType($"{input.ClassName}, {input.AssemblyName}");
+        if (jobType == null || !typeof(IJob).IsAssignableFrom(jobType))
+        {
+            throw new UserFriendlyException($"No job class {input.ClassName} in the assembly {input.AssemblyName}.");
+        }
+
+        var job = JobBuilder.Create(jobType)
+            .WithIdentity(input.Id.ToString(), input.GroupId.ToString())
+            .WithDescription(input.Title)
+            .UsingJobData("JobParams", input.JobParams)
+            .Build();
+        var triggerInput = input.Adapt<CreateTriggerRequestDto>();
+        var trigger = input.TriggerType == TriggerType.Cron ? CreateCronTrigger(triggerInput) : CreateSimpleTrigger(triggerInput);
+        await (await _schedulerFactory.GetScheduler()).ScheduleJob(job, trigger);
+    }
+
+    [HttpPost("{taskId}/{groupId}/pause")]
+    [Authorize(ScheduledTaskAdminPermissions.Tasks.Update)]
+    public async Task PauseTaskScheduleAsync(Guid taskId, Guid GroupId)
+    {
+        await (await _schedulerFactory.GetScheduler()).PauseJob(new JobKey(taskId.ToString(), GroupId.ToString()));
+    }
+
+    [HttpPost("{taskId}/{groupId}/resume")]
+    [Authorize(ScheduledTaskAdminPermissions.Tasks.Update)]
+    public async Task ResumeTaskScheduleAsync(Guid taskId, Guid GroupId)
+    {
+        await (await _schedulerFactory.GetScheduler()).ResumeJob(new JobKey(taskId.ToString(), GroupId.ToString()));
+    }
+
+    [HttpDelete("{taskId}/{groupId}")]
+    [Authorize(ScheduledTaskAdminPermissions.Tasks.Delete)]
+    public async Task DeleteTaskScheduleAsync(Guid taskId, Guid GroupId)
+    {
+        await (await _schedulerFactory.GetScheduler()).DeleteJob(new JobKey(taskId.ToString(), GroupId.ToString()));
+    }
+
+    [HttpPost("{taskId}/{groupId}/execute")]
+    [Authorize(ScheduledTaskAdminPermissions.Tasks.Update)]
+    public async Task ExecuteJobAsync(Guid taskId, Guid GroupId)
+    {
+        await (await _schedulerFactory.GetScheduler()).TriggerJob(new JobKey(taskId.ToString(), GroupId.ToString()));
+    }
+
+    /// <summary>
+    /// The trigger's live state; None when the task has no schedule.
+    /// </summary>
+    [HttpGet("{taskId}/{groupId}/status")]
+    public async Task<TriggerState> GetTaskStatus(Guid taskId, Guid GroupId)
+    {
+        return await (await _schedulerFactory.GetScheduler()).GetTriggerState(new TriggerKey(taskId.ToString(), GroupId.ToString()));
+    }
+
+    /// <summary>
+    /// Every IntervalSecond seconds, RepeatCount runs in all (0: no limit).
+    /// </summary>
+    [NonAction]
+    public ITrigger CreateSimpleTrigger(CreateTriggerRequestDto input)
+    {
+        return NewTrigger(input).WithSimpleSchedule(schedule =>
+        {
+            schedule.WithIntervalInSeconds(input.IntervalSecond);
+            if (input.RepeatCount > 0)
+            {
+                schedule.WithRepeatCount(input.RepeatCount - 1);
+            }
+            else
+            {
+                schedule.RepeatForever();
+            }
+        }).Build();
+    }
+
+    [NonAction]
+    public ITrigger CreateCronTrigger(CreateTriggerRequestDto input)
+    {
+        return NewTrigger(input).WithCronSchedule(input.Cron).Build();
+    }
+
+    /// <summary>
+    /// A trigger keyed like its job, from BeginTime (now when empty) to EndTime.
+    /// </summary>
+    private static TriggerBuilder NewTrigger(CreateTriggerRequestDto input)
+    {
+        return TriggerBuilder.Create()
+            .WithIdentity(input.Id.ToString(), input.GroupId.ToString())
+            .StartAt(input.BeginTime ?? DateTime.Now)
+            .EndAt(input.EndTime);
+    }
+}
