@@ -24,12 +24,25 @@ public abstract class ScheduledTaskAppService : ControllerBase, ITransientDepend
         Guid.TryParse(User?.FindFirstValue(ClaimTypes.NameIdentifier), out var id) ? id : null;
 
     /// <summary>
-    /// Counts what the query matches and answers the page that PageIndex (from 1) and PageSize select.
+    /// Counts what the query matches and answers the page that PageIndex (from 1) and PageSize select;
+    /// fill completes each item from its entity.
     /// </summary>
-    protected static async Task<PagedResultDto<TDto>> ToPageAsync<TEntity, TDto>(IQueryable<TEntity> query, PagingBase input)
+    protected static async Task<PagedResultDto<TDto>> ToPageAsync<TEntity, TDto>(IQueryable<TEntity> query, PagingBase input,
+        Func<TEntity, TDto, Task> fill = null)
     {
         var totalCount = await query.LongCountAsync();
-        var items = await query.Skip((input.PageIndex - 1) * input.PageSize).Take(input.PageSize).ToListAsync();
-        return new PagedResultDto<TDto>(totalCount, items.Adapt<List<TDto>>());
+        var items = new List<TDto>();
+        foreach (var entity in await query.Skip((input.PageIndex - 1) * input.PageSize).Take(input.PageSize).ToListAsync())
+        {
+            var item = entity.Adapt<TDto>();
+            if (fill != null)
+            {
+                await fill(entity, item);
+            }
+
+            items.Add(item);
+        }
+
+        return new PagedResultDto<TDto>(totalCount, items);
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using Mapster;
 using QuaviNia.XTime.ScheduledTask.BackGroundTask.Admin.Dtos;
 
 namespace QuaviNia.XTime.ScheduledTask.BackGroundTask;
@@ -46,4 +47,15 @@ public class Tasks
     public DateTime? LastModificationTime { get; set; }
 
     public Guid? LastModifierId { get; set; }
+
+    /// <summary>
+    /// The request that schedules this task to run the job's class.
+    /// </summary>
+    public CreateTaskScheduleRequestDto ToScheduleRequest(Jobs job)
+    {
+        var request = this.Adapt<CreateTaskScheduleRequestDto>();
+        request.AssemblyName = job.AssemblyName;
+        request.ClassName = job.ClassName;
+        return request;
+    }
 }

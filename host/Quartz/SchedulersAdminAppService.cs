@@ -1,10 +1,14 @@
 using System;
+using System.Linq;
 using System.Threading.Tasks;
 using Mapster;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.Logging;
 using Quartz;
 using QuaviNia.XTime.ScheduledTask.BackGroundTask.Admin.Dtos;
+using QuaviNia.XTime.ScheduledTask.EntityFrameworkCore;
 using QuaviNia.XTime.ScheduledTask.Permissions;
 using Volo.Abp;
 
@@ -18,18 +22,45 @@ namespace QuaviNia.XTime.ScheduledTask.Quartz;
 public class SchedulersAdminAppService : ScheduledTaskAppService, ISchedulersAdminAppService
 {
     private readonly ISchedulerFactory _schedulerFactory;
+    private readonly ScheduledTaskDbContext _dbContext;
+    private readonly ILogger<SchedulersAdminAppService> _logger;
 
-    public SchedulersAdminAppService(ISchedulerFactory schedulerFactory)
+    public SchedulersAdminAppService(ISchedulerFactory schedulerFactory, ScheduledTaskDbContext dbContext,
+        ILogger<SchedulersAdminAppService> logger)
     {
         _schedulerFactory = schedulerFactory;
+        _dbContext = dbContext;
+        _logger = logger;
     }
 
+    /// <summary>
+    /// Starts the scheduler and schedules again each stored task that it does not hold, as after a restart.
+    /// </summary>
     [HttpPost("start")]
     [Authorize(ScheduledTaskAdminPermissions.Tasks.Update)]
     public async Task<bool> StartTaskScheduleAsync()
     {
         var scheduler = await _schedulerFactory.GetScheduler();
         await scheduler.Start();
+        var stored = await _dbContext.Tasks.Join(_dbContext.Jobs.IgnoreQueryFilters(), t => t.JobId, j => j.Id,
+            (task, job) => new { task, job }).ToListAsync();
+        foreach (var s in stored)
+        {
+            if (await scheduler.CheckExists(new JobKey(s.task.Id.ToString(), s.task.GroupId.ToString())))
+            {
+                continue;
+            }
+
+            try
+            {
+                await CreateTaskScheduleAsync(s.task.ToScheduleRequest(s.job));
+            }
+            catch (SchedulerException e)
+            {
+                _logger.LogWarning(e, "Task {TaskId} could not be scheduled again.", s.task.Id);
+            }
+        }
+
         return scheduler.IsStarted && !scheduler.InStandbyMode;
     }
 
