@@ -33,18 +33,20 @@ public class JobsAdminAppService : ScheduledTaskAppService, IJobsAdminAppService
     [HttpGet]
     public Task<PagedResultDto<JobsPageResponseDto>> GetPageAsync([FromQuery] JobsPageRequestDto input)
     {
-        var query = _dbContext.Jobs.AsQueryable();
-        if (!string.IsNullOrEmpty(input.Keyword))
+        return ToPageAsync<Jobs, JobsPageResponseDto>(Filter(_dbContext.Jobs, input.Keyword, input.ModuleCode).OrderBy(j => j.Sort), input);
+    }
+
+    /// <summary>
+    /// Jobs whose Title holds the keyword and whose module code is the one given, each filter only when given.
+    /// </summary>
+    internal static IQueryable<Jobs> Filter(IQueryable<Jobs> query, string keyword, string moduleCode)
+    {
+        if (!string.IsNullOrEmpty(keyword))
         {
-            query = query.Where(j => j.Title.Contains(input.Keyword));
+            query = query.Where(j => j.Title.Contains(keyword));
         }
 
-        if (!string.IsNullOrEmpty(input.ModuleCode))
-        {
-            query = query.Where(j => j.ModuleCode == input.ModuleCode);
-        }
-
-        return ToPageAsync<Jobs, JobsPageResponseDto>(query.OrderBy(j => j.Sort), input);
+        return string.IsNullOrEmpty(moduleCode) ? query : query.Where(j => j.ModuleCode == moduleCode);
     }
 
     [HttpGet("{id}")]

@@ -33,17 +33,7 @@ public class JobsHostAppService : ScheduledTaskAppService, IJobsHostAppService
     [HttpGet]
     public Task<PagedResultDto<JobsPageResponseDto>> GetPageAsync([FromQuery] JobsPageRequestDto input)
     {
-        var query = _dbContext.Jobs.AsQueryable();
-        if (!string.IsNullOrEmpty(input.Keyword))
-        {
-            query = query.Where(j => j.Title.Contains(input.Keyword));
-        }
-
-        if (!string.IsNullOrEmpty(input.ModuleCode))
-        {
-            query = query.Where(j => j.ModuleCode == input.ModuleCode);
-        }
-
+        var query = JobsAdminAppService.Filter(_dbContext.Jobs, input.Keyword, input.ModuleCode);
         if (input.Status.HasValue)
         {
             query = query.Where(j => j.Status == input.Status);
