@@ -5,6 +5,7 @@ using System.Net.Http.Json;
 using System.Threading.Tasks;
 using Microsoft.Extensions.DependencyInjection;
 using Quartz;
+using Quartz.Impl.Triggers;
 using QuaviNia.XTime.ScheduledTask.BackGroundTask.Admin.Dtos;
 using QuaviNia.XTime.ScheduledTask.Quartz;
 using Volo.Abp.Application.Dtos;
@@ -135,7 +136,7 @@ public class SchedulerTests
             (simple.RepeatCount, simple.RepeatInterval, simple.StartTimeUtc.UtcDateTime, simple.EndTimeUtc?.UtcDateTime));
         Assert.Equal(new TriggerKey(input.Id.ToString(), input.GroupId.ToString()), simple.Key);
         input.RepeatCount = 0;
-        Assert.Equal(SimpleTriggerImplRepeatForever, ((ISimpleTrigger)schedulers.CreateSimpleTrigger(input)).RepeatCount);
+        Assert.Equal(SimpleTriggerImpl.RepeatIndefinitely, ((ISimpleTrigger)schedulers.CreateSimpleTrigger(input)).RepeatCount);
 
         input.BeginTime = null;
         var cron = (ICronTrigger)schedulers.CreateCronTrigger(input);
@@ -143,6 +144,4 @@ public class SchedulerTests
         Assert.True(Math.Abs((cron.StartTimeUtc - DateTimeOffset.UtcNow).TotalMinutes) < 1);
         Assert.Equal(begin.AddDays(1), cron.EndTimeUtc?.UtcDateTime);
     }
-
-    private const int SimpleTriggerImplRepeatForever = -1;
 }

@@ -55,7 +55,7 @@ public class SchedulersAdminAppService : ScheduledTaskAppService, ISchedulersAdm
             {
                 await CreateTaskScheduleAsync(s.task.ToScheduleRequest(s.job));
             }
-            catch (SchedulerException e)
+            catch (Exception e) when (e is SchedulerException or UserFriendlyException)
             {
                 _logger.LogWarning(e, "Task {TaskId} could not be scheduled again.", s.task.Id);
             }
