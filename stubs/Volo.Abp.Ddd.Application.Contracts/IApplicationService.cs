@@ -1,23 +1,10 @@
 // Stand-in for the package Volo.Abp.Ddd.Application.Contracts, which no registry here serves:
-// the marker of application services and the package's module.
-using Volo.Abp.Modularity;
+// the marker of application services.
+namespace Volo.Abp.Application.Services;
 
-namespace Volo.Abp.Application.Services
+/// <summary>
+/// Marks the contract of an application service.
+/// </summary>
+public interface IApplicationService
 {
-    /// <summary>
-    /// Marks the contract of an application service.
-    /// </summary>
-    public interface IApplicationService
-    {
-    }
-}
-
-namespace Volo.Abp.Application
-{
-    /// <summary>
-    /// The application contracts package's module; it holds nothing to configure.
-    /// </summary>
-    public class AbpDddApplicationContractsModule : AbpModule
-    {
-    }
 }
