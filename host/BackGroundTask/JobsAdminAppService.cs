@@ -1,11 +1,9 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Mapster;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
-using Microsoft.EntityFrameworkCore;
 using QuaviNia.XTime.ScheduledTask.BackGroundTask.Admin.Dtos;
 using QuaviNia.XTime.ScheduledTask.EntityFrameworkCore;
 using QuaviNia.XTime.ScheduledTask.Permissions;
@@ -52,7 +50,6 @@ public class JobsAdminAppService : ScheduledTaskAppService, IJobsAdminAppService
     [HttpGet("{id}")]
     public async Task<JobsDto> SelectAsync(Guid id)
     {
-        var job = await _dbContext.Jobs.FirstOrDefaultAsync(j => j.Id == id);
-        return job?.Adapt<JobsDto>() ?? throw new KeyNotFoundException();
+        return (await _dbContext.GetJobAsync(id)).Adapt<JobsDto>();
     }
 }

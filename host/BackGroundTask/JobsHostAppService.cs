@@ -57,7 +57,7 @@ public class JobsHostAppService : ScheduledTaskAppService, IJobsHostAppService
     [Authorize(ScheduledTaskHostPermissions.Jobs.Update)]
     public async Task<JobsCreateResponseDto> UpdateAsync(Guid id, JobsUpdateRequestDto input)
     {
-        var job = await FindAsync(id);
+        var job = await _dbContext.GetJobAsync(id);
         input.Adapt(job);
         await _dbContext.SaveChangesAsync();
         return job.Adapt<JobsCreateResponseDto>();
@@ -80,12 +80,7 @@ public class JobsHostAppService : ScheduledTaskAppService, IJobsHostAppService
     [Authorize(ScheduledTaskHostPermissions.Jobs.Delete)]
     public async Task DeleteAsync(Guid id)
     {
-        (await FindAsync(id)).IsDeleted = true;
+        (await _dbContext.GetJobAsync(id)).IsDeleted = true;
         await _dbContext.SaveChangesAsync();
-    }
-
-    private async Task<Jobs> FindAsync(Guid id)
-    {
-        return await _dbContext.Jobs.FirstOrDefaultAsync(j => j.Id == id) ?? throw new KeyNotFoundException();
     }
 }

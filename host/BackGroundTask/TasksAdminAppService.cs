@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using Mapster;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
-using Microsoft.EntityFrameworkCore;
 using QuaviNia.XTime.ScheduledTask.BackGroundTask.Admin.Dtos;
 using QuaviNia.XTime.ScheduledTask.EntityFrameworkCore;
 using QuaviNia.XTime.ScheduledTask.Permissions;
@@ -86,7 +85,7 @@ public class TasksAdminAppService : ScheduledTaskAppService, ITasksAdminAppServi
         task.Id = Guid.NewGuid();
         task.CreationTime = DateTime.Now;
         task.CreatorId = CurrentUserId;
-        await _schedulers.CreateTaskScheduleAsync(task.ToScheduleRequest(await FindJobAsync(task.JobId)));
+        await _schedulers.CreateTaskScheduleAsync(task.ToScheduleRequest(await _dbContext.GetJobAsync(task.JobId)));
         _dbContext.Tasks.Add(task);
         await _dbContext.SaveChangesAsync();
         return await ToResponseAsync(task);
@@ -100,7 +99,7 @@ public class TasksAdminAppService : ScheduledTaskAppService, ITasksAdminAppServi
     public async Task<TasksCreateResponseDto> UpdateTaskAsync(Guid id, TasksUpdateRequestDto input)
     {
         var task = await FindAsync(id);
-        var job = await FindJobAsync(task.JobId);
+        var job = await _dbContext.GetJobAsync(task.JobId);
         var oldSchedule = task.ToScheduleRequest(job);
         input.Adapt(task);
         task.LastModificationTime = DateTime.Now;
@@ -156,10 +155,5 @@ public class TasksAdminAppService : ScheduledTaskAppService, ITasksAdminAppServi
     private async Task<Tasks> FindAsync(Guid id)
     {
         return await _dbContext.Tasks.FindAsync(id) ?? throw new KeyNotFoundException();
-    }
-
-    private async Task<Jobs> FindJobAsync(Guid jobId)
-    {
-        return await _dbContext.Jobs.FirstOrDefaultAsync(j => j.Id == jobId) ?? throw new KeyNotFoundException();
     }
 }

@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
 using Microsoft.EntityFrameworkCore;
 using QuaviNia.XTime.ScheduledTask.BackGroundTask;
 
@@ -19,6 +22,14 @@ public class ScheduledTaskDbContext : DbContext
     public ScheduledTaskDbContext(DbContextOptions<ScheduledTaskDbContext> options)
         : base(options)
     {
+    }
+
+    /// <summary>
+    /// The job with this id unless it is deleted; KeyNotFoundException (404) otherwise.
+    /// </summary>
+    public async Task<Jobs> GetJobAsync(Guid id)
+    {
+        return await Jobs.FirstOrDefaultAsync(j => j.Id == id) ?? throw new KeyNotFoundException();
     }
 
     protected override void OnModelCreating(ModelBuilder modelBuilder)
