@@ -46,7 +46,7 @@ public class SchedulersAdminAppService : ScheduledTaskAppService, ISchedulersAdm
             (task, job) => new { task, job }).ToListAsync();
         foreach (var s in stored)
         {
-            if (await scheduler.CheckExists(new JobKey(s.task.Id.ToString(), s.task.GroupId.ToString())))
+            if (await scheduler.CheckExists(JobKeyOf(s.task.Id, s.task.GroupId)))
             {
                 continue;
             }
@@ -88,7 +88,7 @@ public class SchedulersAdminAppService : ScheduledTaskAppService, ISchedulersAdm
         }
 
         var job = JobBuilder.Create(jobType)
-            .WithIdentity(input.Id.ToString(), input.GroupId.ToString())
+            .WithIdentity(JobKeyOf(input.Id, input.GroupId))
             .WithDescription(input.Title)
             .UsingJobData("JobParams", input.JobParams)
             .Build();
@@ -101,28 +101,28 @@ public class SchedulersAdminAppService : ScheduledTaskAppService, ISchedulersAdm
     [Authorize(ScheduledTaskAdminPermissions.Tasks.Update)]
     public async Task PauseTaskScheduleAsync(Guid taskId, Guid GroupId)
     {
-        await (await _schedulerFactory.GetScheduler()).PauseJob(new JobKey(taskId.ToString(), GroupId.ToString()));
+        await (await _schedulerFactory.GetScheduler()).PauseJob(JobKeyOf(taskId, GroupId));
     }
 
     [HttpPost("{taskId}/{groupId}/resume")]
     [Authorize(ScheduledTaskAdminPermissions.Tasks.Update)]
     public async Task ResumeTaskScheduleAsync(Guid taskId, Guid GroupId)
     {
-        await (await _schedulerFactory.GetScheduler()).ResumeJob(new JobKey(taskId.ToString(), GroupId.ToString()));
+        await (await _schedulerFactory.GetScheduler()).ResumeJob(JobKeyOf(taskId, GroupId));
     }
 
     [HttpDelete("{taskId}/{groupId}")]
     [Authorize(ScheduledTaskAdminPermissions.Tasks.Delete)]
     public async Task DeleteTaskScheduleAsync(Guid taskId, Guid GroupId)
     {
-        await (await _schedulerFactory.GetScheduler()).DeleteJob(new JobKey(taskId.ToString(), GroupId.ToString()));
+        await (await _schedulerFactory.GetScheduler()).DeleteJob(JobKeyOf(taskId, GroupId));
     }
 
     [HttpPost("{taskId}/{groupId}/execute")]
     [Authorize(ScheduledTaskAdminPermissions.Tasks.Update)]
     public async Task ExecuteJobAsync(Guid taskId, Guid GroupId)
     {
-        await (await _schedulerFactory.GetScheduler()).TriggerJob(new JobKey(taskId.ToString(), GroupId.ToString()));
+        await (await _schedulerFactory.GetScheduler()).TriggerJob(JobKeyOf(taskId, GroupId));
     }
 
     /// <summary>
@@ -131,7 +131,7 @@ public class SchedulersAdminAppService : ScheduledTaskAppService, ISchedulersAdm
     [HttpGet("{taskId}/{groupId}/status")]
     public async Task<TriggerState> GetTaskStatus(Guid taskId, Guid GroupId)
     {
-        return await (await _schedulerFactory.GetScheduler()).GetTriggerState(new TriggerKey(taskId.ToString(), GroupId.ToString()));
+        return await (await _schedulerFactory.GetScheduler()).GetTriggerState(TriggerKeyOf(taskId, GroupId));
     }
 
     /// <summary>
@@ -166,8 +166,21 @@ public class SchedulersAdminAppService : ScheduledTaskAppService, ISchedulersAdm
     private static TriggerBuilder NewTrigger(CreateTriggerRequestDto input)
     {
         return TriggerBuilder.Create()
-            .WithIdentity(input.Id.ToString(), input.GroupId.ToString())
+            .WithIdentity(TriggerKeyOf(input.Id, input.GroupId))
             .StartAt(input.BeginTime ?? DateTime.Now)
             .EndAt(input.EndTime);
+    }
+
+    /// <summary>
+    /// A task's job and trigger are both keyed (task id, group id).
+    /// </summary>
+    private static JobKey JobKeyOf(Guid taskId, Guid groupId)
+    {
+        return new JobKey(taskId.ToString(), groupId.ToString());
+    }
+
+    private static TriggerKey TriggerKeyOf(Guid taskId, Guid groupId)
+    {
+        return new TriggerKey(taskId.ToString(), groupId.ToString());
     }
 }
