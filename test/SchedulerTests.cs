@@ -51,9 +51,9 @@ public class SchedulerTests
         return input;
     }
 
-    private static async Task<TriggerState> StatusAsync(HttpClient client, CreateTaskScheduleRequestDto task)
+    internal static async Task<TriggerState> StatusAsync(HttpClient client, Guid taskId, Guid groupId)
     {
-        return await client.GetFromJsonAsync<TriggerState>($"{Url}/{task.Id}/{task.GroupId}/status");
+        return await client.GetFromJsonAsync<TriggerState>($"{Url}/{taskId}/{groupId}/status");
     }
 
     [Fact]
@@ -66,13 +66,13 @@ public class SchedulerTests
         Assert.All(logs.Items, l => Assert.Equal(("Echo hello", "hello"), (l.Title, l.ExecuteResult)));
 
         await client.PostAsync($"{Url}/{task.Id}/{task.GroupId}/pause", null);
-        Assert.Equal(TriggerState.Paused, await StatusAsync(client, task));
+        Assert.Equal(TriggerState.Paused, await StatusAsync(client, task.Id, task.GroupId));
         await Task.Delay(300);
         var paused = (await LogsAsync(client, task.Id)).TotalCount;
         await Task.Delay(1500);
         Assert.Equal(paused, (await LogsAsync(client, task.Id)).TotalCount);
         await client.PostAsync($"{Url}/{task.Id}/{task.GroupId}/resume", null);
-        Assert.Equal(TriggerState.Normal, await StatusAsync(client, task));
+        Assert.Equal(TriggerState.Normal, await StatusAsync(client, task.Id, task.GroupId));
         Assert.True((await WaitForRunsAsync(client, task.Id, paused + 1)).TotalCount > paused);
 
         await client.PostAsync($"{Url}/stop", null);
@@ -85,7 +85,7 @@ public class SchedulerTests
         Assert.True((await WaitForRunsAsync(client, task.Id, stopped + 1)).TotalCount > stopped);
 
         await client.DeleteAsync($"{Url}/{task.Id}/{task.GroupId}");
-        Assert.Equal(TriggerState.None, await StatusAsync(client, task));
+        Assert.Equal(TriggerState.None, await StatusAsync(client, task.Id, task.GroupId));
     }
 
     [Fact]

@@ -61,7 +61,7 @@ public class TasksTests
 
             (await client.DeleteAsync($"{Url}/{cron.Id}")).EnsureSuccessStatusCode();
             Assert.Equal(HttpStatusCode.NotFound, (await client.GetAsync($"{Url}/{cron.Id}")).StatusCode);
-            Assert.Equal(TriggerState.None, await client.GetFromJsonAsync<TriggerState>($"api/scheduled-task/schedulers/{cron.Id}/{cron.GroupId}/status"));
+            Assert.Equal(TriggerState.None, await SchedulerTests.StatusAsync(client, cron.Id, cron.GroupId));
         }
 
         using (var restarted = new ScheduledTaskHost(path))
@@ -91,13 +91,13 @@ public class TasksTests
         var update = new TasksUpdateRequestDto { Title = "T", GroupId = Guid.NewGuid(), Cron = "bad", JobParams = "b" };
         Assert.Equal(HttpStatusCode.BadRequest, (await client.PutAsJsonAsync($"{Url}/{task.Id}", update)).StatusCode);
         Assert.Equal("0 0 3 * * ?", (await client.GetFromJsonAsync<TasksDto>($"{Url}/{task.Id}"))!.Cron);
-        Assert.Equal(TriggerState.Normal, await client.GetFromJsonAsync<TriggerState>($"api/scheduled-task/schedulers/{task.Id}/{task.GroupId}/status"));
+        Assert.Equal(TriggerState.Normal, await SchedulerTests.StatusAsync(client, task.Id, task.GroupId));
 
         update.Cron = "0 0 4 * * ?";
         (await client.PutAsJsonAsync($"{Url}/{task.Id}", update)).EnsureSuccessStatusCode();
         var changed = await client.GetFromJsonAsync<TasksDto>($"{Url}/{task.Id}");
         Assert.Equal((update.GroupId, TriggerState.Normal), (changed!.GroupId, changed.Status));
         Assert.NotNull(changed.LastModifierId);
-        Assert.Equal(TriggerState.None, await client.GetFromJsonAsync<TriggerState>($"api/scheduled-task/schedulers/{task.Id}/{task.GroupId}/status"));
+        Assert.Equal(TriggerState.None, await SchedulerTests.StatusAsync(client, task.Id, task.GroupId));
     }
 }
