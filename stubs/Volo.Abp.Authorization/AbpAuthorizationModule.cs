@@ -32,7 +32,6 @@ public class AbpAuthorizationModule : AbpModule
             ((PermissionDefinitionProvider)Activator.CreateInstance(providerType)!).Define(definitions);
         }
 
-        context.Services.AddSingleton(definitions);
         context.Services.AddSingleton<IAuthorizationHandler, PermissionRequirementHandler>();
         context.Services.AddAuthorization(options =>
         {
