@@ -41,7 +41,7 @@ public class ScheduledTaskAdminPermissionDefinitionProvider : PermissionDefiniti
 
         // Tenants get only the read permission for jobs; job create, update and delete are defined
         // on the host side.
-        var jobs = group.AddPermission(ScheduledTaskAdminPermissions.Jobs.Default, L("Permission:Jobs"), MultiTenancySides.Tenant);
+        group.AddPermission(ScheduledTaskAdminPermissions.Jobs.Default, L("Permission:Jobs"), MultiTenancySides.Tenant);
     }
 
     /// <summary>

@@ -15,7 +15,7 @@ public class ScheduledTaskPermissionDefinitionProvider : PermissionDefinitionPro
     /// </summary>
     public override void Define(IPermissionDefinitionContext context)
     {
-        var group = context.AddGroup(ScheduledTaskPermissions.GroupName, L("Permission:ScheduledTask"));
+        context.AddGroup(ScheduledTaskPermissions.GroupName, L("Permission:ScheduledTask"));
     }
 
     private static LocalizableString L(string name)
