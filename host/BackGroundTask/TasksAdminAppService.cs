@@ -121,9 +121,9 @@ public class TasksAdminAppService : ScheduledTaskAppService, ITasksAdminAppServi
 
     [HttpPost("{id}/pause")]
     [Authorize(ScheduledTaskAdminPermissions.Tasks.Update)]
-    public async Task PauseTaskAsync(Guid Id)
+    public async Task PauseTaskAsync(Guid id)
     {
-        var task = await FindAsync(Id);
+        var task = await FindAsync(id);
         await _schedulers.PauseTaskScheduleAsync(task.Id, task.GroupId);
     }
 

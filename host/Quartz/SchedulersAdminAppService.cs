@@ -99,39 +99,39 @@ public class SchedulersAdminAppService : ScheduledTaskAppService, ISchedulersAdm
 
     [HttpPost("{taskId}/{groupId}/pause")]
     [Authorize(ScheduledTaskAdminPermissions.Tasks.Update)]
-    public async Task PauseTaskScheduleAsync(Guid taskId, Guid GroupId)
+    public async Task PauseTaskScheduleAsync(Guid taskId, Guid groupId)
     {
-        await (await _schedulerFactory.GetScheduler()).PauseJob(JobKeyOf(taskId, GroupId));
+        await (await _schedulerFactory.GetScheduler()).PauseJob(JobKeyOf(taskId, groupId));
     }
 
     [HttpPost("{taskId}/{groupId}/resume")]
     [Authorize(ScheduledTaskAdminPermissions.Tasks.Update)]
-    public async Task ResumeTaskScheduleAsync(Guid taskId, Guid GroupId)
+    public async Task ResumeTaskScheduleAsync(Guid taskId, Guid groupId)
     {
-        await (await _schedulerFactory.GetScheduler()).ResumeJob(JobKeyOf(taskId, GroupId));
+        await (await _schedulerFactory.GetScheduler()).ResumeJob(JobKeyOf(taskId, groupId));
     }
 
     [HttpDelete("{taskId}/{groupId}")]
     [Authorize(ScheduledTaskAdminPermissions.Tasks.Delete)]
-    public async Task DeleteTaskScheduleAsync(Guid taskId, Guid GroupId)
+    public async Task DeleteTaskScheduleAsync(Guid taskId, Guid groupId)
     {
-        await (await _schedulerFactory.GetScheduler()).DeleteJob(JobKeyOf(taskId, GroupId));
+        await (await _schedulerFactory.GetScheduler()).DeleteJob(JobKeyOf(taskId, groupId));
     }
 
     [HttpPost("{taskId}/{groupId}/execute")]
     [Authorize(ScheduledTaskAdminPermissions.Tasks.Update)]
-    public async Task ExecuteJobAsync(Guid taskId, Guid GroupId)
+    public async Task ExecuteJobAsync(Guid taskId, Guid groupId)
     {
-        await (await _schedulerFactory.GetScheduler()).TriggerJob(JobKeyOf(taskId, GroupId));
+        await (await _schedulerFactory.GetScheduler()).TriggerJob(JobKeyOf(taskId, groupId));
     }
 
     /// <summary>
     /// The trigger's live state; None when the task has no schedule.
     /// </summary>
     [HttpGet("{taskId}/{groupId}/status")]
-    public async Task<TriggerState> GetTaskStatus(Guid taskId, Guid GroupId)
+    public async Task<TriggerState> GetTaskStatus(Guid taskId, Guid groupId)
     {
-        return await (await _schedulerFactory.GetScheduler()).GetTriggerState(TriggerKeyOf(taskId, GroupId));
+        return await (await _schedulerFactory.GetScheduler()).GetTriggerState(TriggerKeyOf(taskId, groupId));
     }
 
     /// <summary>

@@ -48,7 +48,7 @@ namespace QuaviNia.XTime.ScheduledTask.BackGroundTask
         /// 暂停任务
         /// </summary>
         [UnitOfWork]
-        public Task PauseTaskAsync(Guid Id);
+        public Task PauseTaskAsync(Guid id);
 
         /// <summary>
         /// 删除任务

@@ -31,29 +31,29 @@ namespace QuaviNia.XTime.ScheduledTask.Quartz
         /// <summary>
         /// 暂停定时任务
         /// </summary>
-        public Task PauseTaskScheduleAsync(Guid taskId, Guid GroupId);
+        public Task PauseTaskScheduleAsync(Guid taskId, Guid groupId);
 
         /// <summary>
         /// 继续定时任务
         /// </summary>
-        public Task ResumeTaskScheduleAsync(Guid taskId, Guid GroupId);
+        public Task ResumeTaskScheduleAsync(Guid taskId, Guid groupId);
 
         /// <summary>
         /// 删除定时任务
         /// </summary>
-        public Task DeleteTaskScheduleAsync(Guid taskId, Guid GroupId);
+        public Task DeleteTaskScheduleAsync(Guid taskId, Guid groupId);
 
         /// <summary>
         /// 立即执行任务
         /// </summary>
 
         [UnitOfWork]
-        public Task ExecuteJobAsync(Guid taskId, Guid GroupId);
+        public Task ExecuteJobAsync(Guid taskId, Guid groupId);
 
         /// <summary>
         /// 获取任务当前状态
         /// </summary>
-        public Task<TriggerState> GetTaskStatus(Guid taskId, Guid GroupId);
+        public Task<TriggerState> GetTaskStatus(Guid taskId, Guid groupId);
 
         /// <summary>
         /// 创建简单执行频率
