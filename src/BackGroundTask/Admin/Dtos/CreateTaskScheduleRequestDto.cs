@@ -52,8 +52,7 @@ public class CreateTaskScheduleRequestDto : EntityDto<Guid>
     /// </summary>
     public string? ClassName { get; set; }
     /// <summary>
-    /// Decides whether Cron or RepeatCount with IntervalSecond drives the schedule; TriggerType is
-    /// an unshown type in this namespace.
+    /// Decides whether Cron or RepeatCount with IntervalSecond drives the schedule.
     /// </summary>
     public TriggerType TriggerType { get; set; }
 

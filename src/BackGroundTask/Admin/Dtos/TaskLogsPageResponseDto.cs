@@ -14,7 +14,7 @@ public class TaskLogsPageResponseDto : EntityDto<Guid>
     public Guid TasksId { get; set; }
 
     /// <summary>
-    /// Title has no XML comment; it is filled alongside the log entry for display.
+    /// The task's title, filled alongside the log entry for display.
     /// </summary>
     public string Title { get; set; }
 

@@ -53,7 +53,7 @@ public class TasksCreateResponseDto :EntityDto<Guid>
     public DateTime? EndTime { get; set; }
 
     /// <summary>
-    /// Status is Quartz's live TriggerState, not the module's Status enum.
+    /// Decides which of Cron or the interval fields applies.
     /// </summary>
     [DisplayName("TasksTriggerType")]
     public TriggerType TriggerType { get; set; }
@@ -71,7 +71,7 @@ public class TasksCreateResponseDto :EntityDto<Guid>
 
 
     /// <summary>
-    /// 任务当前状态
+    /// 任务当前状态: Quartz's live TriggerState, not the module's Status enum.
     /// </summary>
     [DisplayName("TasksStatus")]
     public TriggerState Status { get; set; }
